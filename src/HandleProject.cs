@@ -325,11 +325,10 @@ public class LevelsManager : MonoBehaviour
 
     public void OnNextLevel()
     {
-        if (currentLevel < LevelsGO.Length)
+        if (currentLevel < LevelsGO.Length - 1)
         {
 
-            // The level label is built by string concatenation, so Selected_level 3 yields "31".
-            GameAnalyticsSDK.GameAnalytics.NewProgressionEvent(GameAnalyticsSDK.GAProgressionStatus.Start, "level", PlayerPrefs.GetInt("Selected_level", 1) + "" + 1, 1);
+            GameAnalyticsSDK.GameAnalytics.NewProgressionEvent(GameAnalyticsSDK.GAProgressionStatus.Start, "level", "" + (PlayerPrefs.GetInt("Selected_level", 1) + 1), 1);
 
             // Start reads this key again after the reload below, which activates the next entry of
             // LevelsGO.
@@ -342,11 +341,11 @@ public class LevelsManager : MonoBehaviour
         }
         else
         {
-            // This branch leaves the level scene for build index 2.
+            // After the last level, back to the menu's level selection.
             PlayerPrefs.SetString("Coming_From_GP", "Yes");
             PlayerPrefs.SetInt("ChartBoastPart", 0);
             Time.timeScale = 1;
-            SceneManager.LoadScene(2);
+            SceneManager.LoadScene("MainMenu");
         }
     }
 
@@ -946,10 +945,10 @@ public class TimerHandler : MonoBehaviour
                 timer--;
                 sec--;
 
-                if (sec <= 0)
+                if (sec < 0)
                 {
                     min--;
-                    sec = 60;
+                    sec = 59;
                 }
 
                 string timeNew = string.Format("{0:00}:{1:00}", Mathf.Floor(min), sec);
