@@ -34,6 +34,9 @@ public class DoorOpeningScript : MonoBehaviour {
     void OnTriggerExit(Collider col)
     {
         Debug.Log("Exit");
+        // Whoever leaves is out of the zone, even while the other one keeps the door open.
+        isFriendEnter &= col.tag != "HideAndSeekFriend";
+        isPlayerEnter &= col.tag != "Player";
         // The door closes only when the other one has left the zone too.
         if (col.tag == "HideAndSeekFriend" && !isPlayerEnter)
         {
