@@ -130,10 +130,15 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Calls the method on every component, with value where it takes one argument, else without.
+        /// Calls the method on every component, with value where it takes one argument, else
+        /// without. Inactive objects get no messages.
         /// </summary>
         public void SendMessage(string methodName, object value)
         {
+            if (!activeInHierarchy)
+            {
+                return;
+            }
             foreach (Component c in components.ToArray())
             {
                 Engine.Call(c, methodName, value, true);
