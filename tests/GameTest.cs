@@ -41,7 +41,9 @@ public abstract class GameTest
     protected LevelsManager OpenLevel(int n)
     {
         PlayerPrefs.SetInt("unlockLevel", n);
-        OpenMenu().PlayLevel(n);
+        Menus_Script_Handler menu = OpenMenu();
+        menu.playButton();
+        menu.PlayLevel(n);
         Engine.Run(2f);
         return GameObject.Find("Levels").GetComponent<LevelsManager>();
     }
