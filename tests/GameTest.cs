@@ -23,21 +23,32 @@ public abstract class GameTest
         Application.logMessageReceived += (message, stackTrace, type) => log.Add(type == LogType.Exception ? "EXCEPTION " + message : message);
     }
 
-    protected int Count(string part)
+    protected void Logged(string part, int times = 1)
     {
-        return log.FindAll(line => line.Contains(part)).Count;
+        Assert.Equal(times, log.FindAll(line => line.Contains(part)).Count);
     }
 
-    /// <summary>Loads the main menu as the splash does and runs its first two frames.</summary>
+    protected static void Frame()
+    {
+        Engine.Step(0.02f);
+    }
+
+    protected static void PressEscape()
+    {
+        Engine.Press(KeyCode.Escape);
+        Frame();
+    }
+
+    // The main menu, loaded as the splash does, after its first two frames.
     protected Menus_Script_Handler OpenMenu()
     {
         SceneManager.LoadScene(1);
-        Engine.Step(0.02f);
-        Engine.Step(0.02f);
+        Frame();
+        Frame();
         return GameObject.Find("MenuCanvas").GetComponent<Menus_Script_Handler>();
     }
 
-    /// <summary>From the menu, plays level n and runs 2 s, until its objective is typed.</summary>
+    // Level n, played from the menu's level selection, 2 s on: its objective is typed.
     protected LevelsManager OpenLevel(int n)
     {
         PlayerPrefs.SetInt("unlockLevel", n);
@@ -60,7 +71,7 @@ public abstract class GameTest
         return go;
     }
 
-    /// <summary>An object with T, its fields set as an inspector would before the object turns active.</summary>
+    // An object with T, whose fields the inspector sets before the object turns active.
     protected static T Spawn<T>(Action<T> inspector = null) where T : Component, new()
     {
         GameObject go = Make(typeof(T).Name, false);
@@ -75,5 +86,11 @@ public abstract class GameTest
         GameObject go = Make(tag);
         go.tag = tag;
         return go.AddComponent<Collider>();
+    }
+
+    // A trigger message from a collider with that tag, as the physics sends it.
+    protected static void Send(Component target, string message, string tag)
+    {
+        target.gameObject.SendMessage(message, Tagged(tag));
     }
 }

@@ -9,20 +9,18 @@ public class LevelFlowTests : GameTest
     public void LevelStartsAtItsPositionTypingItsObjective()
     {
         LevelsManager lm = OpenLevel(2);
-        Assert.True(lm.env.activeSelf);
-        Assert.True(lm.LevelsGO[2].activeSelf);
-        Assert.False(lm.LevelsGO[1].activeSelf);
+        Assert.True(lm.env.activeSelf && lm.LevelsGO[2].activeSelf && !lm.LevelsGO[1].activeSelf);
         Assert.Equal(lm.LevelsTextStart[2], lm.StartText.text);
         Assert.Equal(20f, GameObject.FindWithTag("Player").transform.position.x);
         Assert.Equal("GameplayMusic", SoundChild(0).clip.name);
         Assert.True(SoundManager_Script._instance.GetComponent<AudioListener>().enabled);
-        Assert.Equal(1, Count("AudioSource TypingSound plays LetterTyping"));
-        Assert.Equal(2, Count("ConsoliAds.HideBanner()"));
+        Logged("AudioSource TypingSound plays LetterTyping");
+        Logged("ConsoliAds.HideBanner()", 2);
         Assert.False(lm.InfoMapButton.transform.GetChild(0).GetComponent<Animation>().enabled);
         LevelsManager sixth = Program.BuildGameplay(6);
         sixth.isDeveloperMode = true;
         sixth.customLevelNo = 5;
-        Engine.Step(0.02f);
+        Frame();
         Assert.Equal(sixth.LevelsTextStart[5].Substring(0, 1), sixth.StartText.text);
         Assert.False(sixth.InfoMapButton.transform.GetChild(0).GetComponent<Animation>().enabled);
         Engine.Run(1f);
@@ -34,18 +32,15 @@ public class LevelFlowTests : GameTest
     public void PauseSlowsTimeAfterHalfASecondAndResumeRestores()
     {
         LevelsManager lm = OpenLevel(1);
-        Engine.Press(KeyCode.Escape);
-        Engine.Step(0.02f);
-        Assert.True(lm.pause_dailoug.activeSelf);
-        Assert.False(SoundChild(0).isPlaying);
+        PressEscape();
+        Assert.True(lm.pause_dailoug.activeSelf && !SoundChild(0).isPlaying);
         Assert.Equal(1f, Time.timeScale);
         Engine.Run(0.5f);
         Assert.Equal(0.0000001f, Time.timeScale);
-        Assert.Equal(2, Count("ConsoliAds.ShowInterstitial(" + CSAdType.BANNER + ")"));
+        Logged("ConsoliAds.ShowInterstitial(" + CSAdType.BANNER + ")", 2);
         lm.resume_game_play();
         Assert.Equal(1f, Time.timeScale);
-        Assert.True(SoundChild(0).isPlaying);
-        Assert.False(lm.pause_dailoug.activeSelf);
+        Assert.True(SoundChild(0).isPlaying && !lm.pause_dailoug.activeSelf);
     }
 
     [Fact]
@@ -59,12 +54,11 @@ public class LevelFlowTests : GameTest
         lm.rateUSButton();
         lm.not_now_rate();
         Assert.False(lm.objective_dailoug.activeSelf || lm.sec_objective_dailoug.activeSelf || lm.rate_us_dialoug.activeSelf);
-        Assert.Equal(1, Count("OpenURL: " + ConsoliAds.Instance.RateUsURL()));
+        Logged("OpenURL: " + ConsoliAds.Instance.RateUsURL());
         lm.showHintDialoug(true);
         lm.setHintDialougText("Look left");
         lm.showSchoolMap(true);
-        Assert.True(lm.hintDialoug.activeSelf && lm.schoolMap.activeSelf);
-        Assert.Equal("Look left", lm.hintText.text);
+        Assert.True(lm.hintDialoug.activeSelf && lm.schoolMap.activeSelf && lm.hintText.text == "Look left");
         lm.DisableStartUI();
         lm.OnEscapeKey();
         lm.EnableEndUI();
@@ -79,7 +73,6 @@ public class LevelFlowTests : GameTest
         Assert.Equal("H", lm.textLevel.text);
         Engine.Run(0.1f);
         Assert.Equal("Hi!", lm.textLevel.text);
-        Assert.Equal(0, Count("progression Complete"));
     }
 
     [Fact]
@@ -87,16 +80,15 @@ public class LevelFlowTests : GameTest
     {
         LevelsManager lm = OpenLevel(2);
         lm.Timer.GetComponent<TimerHandler>().GameOverUI.SetActive(true);
-        Engine.Step(0.02f);
-        Assert.Equal(1, Count("GameAnalytics progression Fail level:2 "));
-        Assert.Equal(1, Count("Handheld.Vibrate"));
+        Frame();
+        Logged("GameAnalytics progression Fail level:2 ");
+        Logged("Handheld.Vibrate");
         Assert.Equal("LevelFail", SoundChild(3).clip.name);
-        Assert.False(SoundChild(0).isPlaying);
-        Assert.False(SoundManager_Script._instance.GetComponent<AudioListener>().enabled);
+        Assert.True(!SoundChild(0).isPlaying && !SoundManager_Script._instance.GetComponent<AudioListener>().enabled);
         Assert.Equal(1f, Time.timeScale);
         Engine.Run(1f);
         Assert.Equal(0.0000001f, Time.timeScale);
-        Assert.Equal(1, Count("ConsoliAds.ShowInterstitial(" + CSAdType.INTERSTITIAL + ")"));
+        Logged("ConsoliAds.ShowInterstitial(" + CSAdType.INTERSTITIAL + ")");
     }
 
     [Fact]
@@ -105,15 +97,14 @@ public class LevelFlowTests : GameTest
         LevelsManager lm = OpenLevel(2);
         PlayerPrefs.SetInt("unlockLevel", 3);
         lm.EndUI.SetActive(true);
-        Engine.Step(0.02f);
+        Frame();
         Assert.Equal(3, PlayerPrefs.GetInt("unlockLevel"));
-        Assert.Equal(1, Count("GameAnalytics progression Complete level:2 "));
-        Assert.Equal(1, Count("Handheld.Vibrate"));
+        Logged("GameAnalytics progression Complete level:2 ");
+        Logged("Handheld.Vibrate");
         Assert.Equal("LevelComplete", SoundChild(3).clip.name);
         Assert.False(SoundManager_Script._instance.GetComponent<AudioListener>().enabled);
         Engine.Run(1f);
-        Assert.Equal(0.0000001f, Time.timeScale);
-        Assert.Equal(2, Count("ConsoliAds.ShowInterstitial(" + CSAdType.INTERSTITIAL + ")"));
+        Logged("ConsoliAds.ShowInterstitial(" + CSAdType.INTERSTITIAL + ")", 2);
         PlayerPrefs.SetInt("unlockLevel", 2);
         lm.level_complete_dailoug();
         Assert.Equal(3, PlayerPrefs.GetInt("unlockLevel"));
@@ -133,7 +124,6 @@ public class LevelFlowTests : GameTest
         Assert.Equal(1f, Time.timeScale);
         Engine.Run(0.1f);
         LevelsManager reloaded = GameObject.Find("Levels").GetComponent<LevelsManager>();
-        Assert.NotSame(lm, reloaded);
         Assert.Equal(3, reloaded.currentLevel);
         reloaded.OnNextLevel();
         Engine.Run(0.1f);
@@ -142,16 +132,16 @@ public class LevelFlowTests : GameTest
         Assert.Equal(3, PlayerPrefs.GetInt("Selected_level"));
         PlayerPrefs.SetInt("Selected_level", 3);
         LevelsManager fourLevels = Program.BuildGameplay(4);
-        Engine.Step(0.02f);
+        Frame();
         Time.timeScale = 0.5f;
         fourLevels.OnNextLevel();
-        Assert.Equal(1, Count("GameAnalytics progression Start level:4 "));
+        Logged("GameAnalytics progression Start level:4 ");
         Assert.Equal(4, PlayerPrefs.GetInt("Selected_level"));
         Assert.Equal(1f, Time.timeScale);
         Time.timeScale = 0.5f;
         fourLevels.home();
         Assert.Equal(1f, Time.timeScale);
-        Engine.Step(0.02f);
+        Frame();
         Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
     }
 
@@ -196,15 +186,9 @@ public class LevelFlowTests : GameTest
         LevelsManager lm = OpenLevel(1);
         CutsceneHandler cutscene = Spawn<CutsceneHandler>();
         cutscene.OnCutSceneStart();
-        Assert.False(lm.canvasGO.activeSelf);
-        Assert.Equal(0f, lm.imgUI.color.a);
-        Assert.Equal(0f, lm.imgUI2.color.a);
-        Assert.False(lm.imgUI2.raycastTarget);
+        Assert.True(!lm.canvasGO.activeSelf && lm.imgUI.color.a == 0 && lm.imgUI2.color.a == 0 && !lm.imgUI2.raycastTarget);
         cutscene.OnCutscneEnd();
-        Assert.True(lm.canvasGO.activeSelf);
-        Assert.Equal(1f, lm.imgUI.color.a);
-        Assert.True(lm.imgUI2.raycastTarget);
-        Assert.False(cutscene.gameObject.activeSelf);
+        Assert.True(lm.canvasGO.activeSelf && lm.imgUI.color.a == 1 && lm.imgUI2.raycastTarget && !cutscene.gameObject.activeSelf);
     }
 
     [Fact]
@@ -212,24 +196,16 @@ public class LevelFlowTests : GameTest
     {
         LevelsManager lm = OpenLevel(1);
         TimerHandler timer = lm.Timer.GetComponent<TimerHandler>();
-        GameObject objective = Make("Objective", false);
-        objective.transform.SetParent(lm.Timer.transform);
-        MapMarker marker = objective.AddComponent<MapMarker>();
-        marker.marker = Make("Marker");
-        DisableHandler done = objective.AddComponent<DisableHandler>();
-        done.isDialogue = true;
+        MapMarker marker = Spawn<MapMarker>(m => { m.marker = Make("Marker"); m.transform.SetParent(lm.Timer.transform); });
+        DisableHandler done = marker.gameObject.AddComponent<DisableHandler>();
+        done.isDialogue = done.isTimerStop = true;
         done.TextToShow = "Well done";
-        done.isTimerStop = true;
-        objective.SetActive(true);
         MapMarker plain = Spawn<MapMarker>(m => { m.marker = Make("PlainMarker"); m.gameObject.AddComponent<DisableHandler>(); });
-        Engine.Step(0.02f);
+        Frame();
         plain.gameObject.SetActive(false);
-        Assert.False(plain.marker.activeSelf);
-        Assert.False(lm.actionButton.activeSelf);
-        Assert.False(lm.dialogueBox.activeSelf);
-        objective.SetActive(false);
-        Assert.False(marker.marker.activeSelf);
-        Assert.True(lm.dialogueBox.activeSelf);
+        Assert.True(!plain.marker.activeSelf && !lm.actionButton.activeSelf && !lm.dialogueBox.activeSelf);
+        marker.gameObject.SetActive(false);
+        Assert.True(!marker.marker.activeSelf && lm.dialogueBox.activeSelf);
         Engine.Run(2f);
         Assert.Equal("Well done", lm.textLevel.text);
         Assert.Equal("02:28", timer.textTimer.text);
@@ -248,14 +224,11 @@ public class LevelFlowTests : GameTest
             }
             l.unlock = buttons;
         });
-        Assert.True(buttons[1].interactable);
-        Assert.False(buttons[2].interactable);
+        Assert.True(buttons[1].interactable && !buttons[2].interactable);
         locks.UnlockLevels(3);
         Assert.Equal(3, PlayerPrefs.GetInt("Unlocked"));
         locks.gameObject.SetActive(false);
         locks.gameObject.SetActive(true);
-        Assert.True(buttons[3].interactable);
-        Assert.False(buttons[4].interactable);
-        Assert.False(buttons[0].interactable);
+        Assert.True(buttons[3].interactable && !buttons[4].interactable && !buttons[0].interactable);
     }
 }

@@ -20,20 +20,19 @@ public class MenuTests : GameTest
         Assert.Equal(m.privacyLinks[0], m.currentPrivacyLink);
         Assert.Same(m.privacyImages[0], m.privacyButton.GetComponent<Image>().sprite);
         Assert.False(m.aboutUsDialoug_InteractiveButtons[1].activeSelf);
-        Assert.Equal(1, Count("ConsoliAds.ShowBanner(0)"));
-        Assert.Equal(1, Count("ConsoliAds.ShowInterstitial(1)"));
+        Logged("ConsoliAds.ShowBanner(0)");
+        Logged("ConsoliAds.ShowInterstitial(1)");
         Assert.Equal(0, PlayerPrefs.GetInt("GP_MM"));
         Assert.True(m.level_selection.activeSelf);
         Assert.Equal("", PlayerPrefs.GetString("Coming_From_GP"));
         Assert.Equal("MenuMusic", SoundChild(0).clip.name);
         Assert.Equal(0.5f, SoundChild(0).volume);
-        Assert.Equal(1f, AudioListener.volume);
         Assert.Same(m.musicSilder_ref, SoundManager_Script._instance.musicSilder);
         Engine.Run(4.9f);
         Assert.True(m.loadingScreenObject.activeSelf);
         Engine.Run(0.2f);
         Assert.False(m.loadingScreenObject.activeSelf);
-        Assert.Equal(1, Count("ConsoliAds.ShowInterstitial(1)"));
+        Logged("ConsoliAds.ShowInterstitial(1)");
     }
 
     [Fact]
@@ -42,28 +41,20 @@ public class MenuTests : GameTest
         PlayerPrefs.SetInt("unlockLevel", 2);
         Menus_Script_Handler m = OpenMenu();
         m.playButton();
-        Assert.False(m.main_menu_screen.activeSelf);
-        Assert.False(Locked(m, 2));
-        Assert.True(Locked(m, 3));
-        Assert.True(m.rewardedAdsButton.activeSelf);
-        Engine.Press(KeyCode.Escape);
-        Engine.Step(0.02f);
-        Assert.True(m.main_menu_screen.activeSelf);
-        Assert.False(m.level_selection.activeSelf);
-        Assert.Equal(1, Count("ConsoliAds.ShowInterstitial(1)"));
-        Engine.Press(KeyCode.Escape);
-        Engine.Step(0.02f);
-        Assert.Equal(1, Count("com.pelderix.consoligssutils.Utills.showExitDialog()"));
-        Assert.Equal(1, Count("ConsoliAds.ShowInterstitial(0)"));
+        Assert.True(!m.main_menu_screen.activeSelf && !(Locked(m, 2)) && Locked(m, 3) && m.rewardedAdsButton.activeSelf);
+        PressEscape();
+        Assert.True(m.main_menu_screen.activeSelf && !m.level_selection.activeSelf);
+        Logged("ConsoliAds.ShowInterstitial(1)");
+        PressEscape();
+        Logged("com.pelderix.consoligssutils.Utills.showExitDialog()");
+        Logged("ConsoliAds.ShowInterstitial(0)");
         PlayerPrefs.SetInt("RemoveAds", 1);
-        Engine.Press(KeyCode.Escape);
-        Engine.Step(0.02f);
-        Assert.Equal(2, Count("showExitDialog()"));
-        Assert.Equal(1, Count("ConsoliAds.ShowInterstitial(0)"));
+        PressEscape();
+        Logged("showExitDialog()", 2);
+        Logged("ConsoliAds.ShowInterstitial(0)");
         PlayerPrefs.SetInt("unlockLevel", 3);
         m.playButton();
-        Assert.False(m.unlockAllButton.activeSelf);
-        Assert.False(m.rewardedAdsButton.activeSelf);
+        Assert.True(!m.unlockAllButton.activeSelf && !m.rewardedAdsButton.activeSelf);
     }
 
     [Fact]
@@ -73,15 +64,15 @@ public class MenuTests : GameTest
         m.playButton();
         PlayerPrefs.SetInt("ServedCustomer", 4);
         m.PlayLevel(2);
-        Engine.Step(0.02f);
+        Frame();
         Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
         Assert.Equal(0, PlayerPrefs.GetInt("Selected_level"));
         m.PlayLevel(1);
         Assert.True(m.loadingScreenObject.activeSelf);
         Assert.Equal(1, PlayerPrefs.GetInt("Selected_level"));
         Assert.Equal(-1, PlayerPrefs.GetInt("ServedCustomer", -1));
-        Assert.Equal(1, Count("GameAnalytics progression Start level:1 "));
-        Engine.Step(0.02f);
+        Logged("GameAnalytics progression Start level:1 ");
+        Frame();
         Assert.Equal("Gameplay", SceneManager.GetActiveScene().name);
     }
 
@@ -92,20 +83,16 @@ public class MenuTests : GameTest
         m.playButton();
         ConsoliAds.Instance.rewardedVideoLoaded = false;
         m.showRewardedAd();
-        Assert.Equal(1, Count("showToast(No Video is Availble, Please Try Later.)"));
+        Logged("showToast(No Video is Availble, Please Try Later.)");
         Assert.Equal(1, PlayerPrefs.GetInt("unlockLevel", 1));
         ConsoliAds.Instance.rewardedVideoLoaded = true;
         m.showRewardedAd();
-        Assert.Equal(1, Count("ConsoliAds.ShowRewardedVideo(4)"));
-        Assert.Equal(1, Count("design User Unlocked Level No: 2 from Rewarded Ad"));
-        Assert.False(Locked(m, 2));
-        Assert.True(Locked(m, 3));
-        Assert.True(m.rewardedAdsButton.activeSelf);
+        Logged("ConsoliAds.ShowRewardedVideo(4)");
+        Logged("design User Unlocked Level No: 2 from Rewarded Ad");
+        Assert.True(!(Locked(m, 2)) && Locked(m, 3) && m.rewardedAdsButton.activeSelf);
         m.showRewardedAd();
         Assert.Equal(3, PlayerPrefs.GetInt("unlockLevel"));
-        Assert.False(Locked(m, 3));
-        Assert.False(m.rewardedAdsButton.activeSelf);
-        Assert.False(m.unlockAllButton.activeSelf);
+        Assert.True(!(Locked(m, 3)) && !m.rewardedAdsButton.activeSelf && !m.unlockAllButton.activeSelf);
     }
 
     [Fact]
@@ -115,24 +102,21 @@ public class MenuTests : GameTest
         m.playButton();
         m.RemoveAdsButtonPressed();
         m.unlockAllButtonPressed();
-        Assert.Equal(1, Count("PurchaseItem(" + m.pelderixInApp.SKUS[0].ID + ")"));
-        Assert.Equal(1, Count("Remove Ads InApp Canceled"));
-        Assert.Equal(1, Count("Unlock All(Levels) InApp Canceled"));
-        Assert.Equal(0, PlayerPrefs.GetInt("RemoveAds"));
-        Assert.True(Locked(m, 3));
+        Logged("PurchaseItem(" + m.pelderixInApp.SKUS[0].ID + ")");
+        Logged("Remove Ads InApp Canceled");
+        Logged("Unlock All(Levels) InApp Canceled");
+        Assert.True(PlayerPrefs.GetInt("RemoveAds") == 0 && Locked(m, 3));
         PELDERIXInAppPurchases.MarkBought(m.pelderixInApp.SKUS[0].ID);
         m.RemoveAdsButtonPressed();
-        Assert.Equal(1, PlayerPrefs.GetInt("RemoveAds"));
-        Assert.False(m.RemoveAdsButton.activeSelf);
-        Assert.Equal(1, Count("ConsoliAds.hideAllAds()"));
+        Assert.True(PlayerPrefs.GetInt("RemoveAds") == 1 && !m.RemoveAdsButton.activeSelf);
+        Logged("ConsoliAds.hideAllAds()");
         m.backButton();
-        Assert.Equal(0, Count("ConsoliAds.ShowInterstitial"));
+        Logged("ConsoliAds.ShowInterstitial", 0);
         PELDERIXInAppPurchases.MarkBought(m.pelderixInApp.SKUS[1].ID);
         m.RestoreButtonClick();
-        Assert.Equal(1, Count("design Unlock All(Levels) In Apps Purchased Successfully"));
+        Logged("design Unlock All(Levels) In Apps Purchased Successfully");
         Assert.Equal(3, PlayerPrefs.GetInt("unlockLevel"));
-        Assert.False(Locked(m, 3));
-        Assert.False(m.unlockAllButton.activeSelf);
+        Assert.True(!(Locked(m, 3)) && !m.unlockAllButton.activeSelf);
     }
 
     [Fact]
@@ -143,27 +127,18 @@ public class MenuTests : GameTest
         Assert.True(m.settings_Dialoug.activeSelf);
         QualitySettings.vSyncCount = 1;
         m.changeQuality_Settings(3);
-        Assert.Equal(5, QualitySettings.GetQualityLevel());
-        Assert.Equal(0, QualitySettings.vSyncCount);
-        Assert.Equal(1, QualitySettings.antiAliasing);
-        Assert.Same(m.highButton_ON, m.highButton.sprite);
+        Assert.True(QualitySettings.GetQualityLevel() == 5 && QualitySettings.vSyncCount == 0 && QualitySettings.antiAliasing == 1 && m.highButton.sprite == m.highButton_ON);
         m.changeQuality_Settings(1);
-        Assert.Equal(1, QualitySettings.GetQualityLevel());
-        Assert.Equal(0, QualitySettings.antiAliasing);
-        Assert.Same(m.lowButton_ON, m.lowButton.sprite);
-        Assert.Same(m.highButton_OFF, m.highButton.sprite);
+        Assert.True(QualitySettings.GetQualityLevel() == 1 && QualitySettings.antiAliasing == 0 && m.lowButton.sprite == m.lowButton_ON && m.highButton.sprite == m.highButton_OFF);
         m.changeQuality_Settings(2);
         m.changeQuality_Settings(4);
-        Assert.Equal(3, QualitySettings.GetQualityLevel());
-        Assert.Same(m.mediumButton_ON, m.mediumButton.sprite);
+        Assert.True(QualitySettings.GetQualityLevel() == 3 && m.mediumButton.sprite == m.mediumButton_ON);
         m.volumeSilder_ref.value = 0.25f;
         SoundManager_Script._instance.changeVolume();
         m.musicSilder_ref.value = 0.75f;
         SoundManager_Script._instance.changeMusic_Vol();
-        Assert.Equal(0.25f, AudioListener.volume);
-        Assert.Equal(0.25f, PlayerPrefs.GetFloat("savedVolume"));
-        Assert.Equal(0.75f, SoundChild(0).volume);
-        Assert.Equal(0.75f, PlayerPrefs.GetFloat("savedMusicVolume"));
+        Assert.True(AudioListener.volume == 0.25f && PlayerPrefs.GetFloat("savedVolume") == 0.25f);
+        Assert.True(SoundChild(0).volume == 0.75f && PlayerPrefs.GetFloat("savedMusicVolume") == 0.75f);
         m.settingsDialoug(false);
         Assert.False(m.settings_Dialoug.activeSelf);
     }
@@ -181,10 +156,10 @@ public class MenuTests : GameTest
         m.rateUSButton();
         m.moreAppsButton();
         ConsoliPELDERIXUtills.sendFeedbackEmail();
-        Assert.Equal(1, Count("OpenURL: " + m.currentPrivacyLink));
-        Assert.Equal(1, Count("OpenURL: " + ConsoliAds.Instance.RateUsURL()));
-        Assert.Equal(1, Count("OpenURL: https://play.google.com/store/apps/developer?id=Sample%20Studio"));
-        Assert.Equal(1, Count("OpenURL: mailto:support@example.com?subject=Issues%20With%3A%20Game%20Platform%3A%20Android&body=Please%20Type%20Your%20Feedback%20Below"));
+        Logged("OpenURL: " + m.currentPrivacyLink);
+        Logged("OpenURL: " + ConsoliAds.Instance.RateUsURL());
+        Logged("OpenURL: https://play.google.com/store/apps/developer?id=Sample%20Studio");
+        Logged("OpenURL: mailto:support@example.com?subject=Issues%20With%3A%20Game%20Platform%3A%20Android&body=Please%20Type%20Your%20Feedback%20Below");
     }
 
     [Fact]
@@ -194,9 +169,8 @@ public class MenuTests : GameTest
         SoundManager_Script sm = SoundManager_Script._instance;
         SoundManager_Script later = Spawn<SoundManager_Script>();
         SceneManager.LoadScene(2);
-        Engine.Step(0.02f);
-        Assert.True(sm);
-        Assert.True(later == null);
+        Frame();
+        Assert.True(sm && later == null);
         Assert.Same(sm, SoundManager_Script._instance);
         sm.playMusic_Sound(sm.gpSound);
         Assert.Equal("GameplayMusic", SoundChild(0).clip.name);

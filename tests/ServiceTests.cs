@@ -8,19 +8,19 @@ public class ServiceTests : GameTest
     public void PlayGamesSignInAchievementsAndTopScore()
     {
         Spawn<GoogleGameCenter>();
-        Engine.Step(0.02f);
+        Frame();
         PlayGamesLocalUser user = PlayGamesPlatform.Instance.user;
         user.signInEnabled = false;
         GoogleGameCenter.beginSignIn();
         GoogleGameCenter.SubmitScore("board", 10);
         Assert.False(GoogleGameCenter.isSignedIn());
-        Assert.Equal(2, Count("Failed to In..."));
+        Logged("Failed to In...", 2);
         user.signInEnabled = true;
         GoogleGameCenter.showAcievements();
         Assert.True(GoogleGameCenter.isSignedIn());
-        Assert.Equal(1, Count("PlayGames ShowAchievementsUI"));
+        Logged("PlayGames ShowAchievementsUI");
         GoogleGameCenter.showLeaderboard("board");
-        Assert.Equal(1, Count("PlayGames ShowLeaderboardUI board"));
+        Logged("PlayGames ShowLeaderboardUI board");
         GoogleGameCenter.unlockAchievement(GoogleGameCenter.achievement_1_First_kill);
         Assert.Equal(100, PlayGamesPlatform.Instance.achievements[GoogleGameCenter.achievement_1_First_kill]);
         GoogleGameCenter.SubmitScore("board", 40);
@@ -48,20 +48,20 @@ public class ServiceTests : GameTest
             n.HoursDelay = 24;
         }
         go.SetActive(true);
-        Engine.Step(0.02f);
+        Frame();
         Assert.Equal(-1, Screen.sleepTimeout);
-        Assert.Equal(2, Count("UnityNotificationManager.SetRepeatingNotification("));
-        Assert.Equal(1, Count("(1, 86400000, Game, Come back, Come back, 86400000, 1, 1, 1, app_icon, app_icon, 16729156, com.solrator.unityplugin.CustomUnityPlayerActivityForPermissions)"));
-        Assert.Equal(1, Count("(1, 120000, Game, TEST NOTIFICATION. DEBUG MODE IS ON., TEST NOTIFICATION. DEBUG MODE IS ON., 120000, 1, 1, 1,"));
+        Logged("UnityNotificationManager.SetRepeatingNotification(", 2);
+        Logged("(1, 86400000, Game, Come back, Come back, 86400000, 1, 1, 1, app_icon, app_icon, 16729156, com.solrator.unityplugin.CustomUnityPlayerActivityForPermissions)");
+        Logged("(1, 120000, Game, TEST NOTIFICATION. DEBUG MODE IS ON.");
     }
 
     [Fact]
     public void LogScreenSendsBothAnalyticsEvents()
     {
         ConsoliPELDERIXUtills.logScreen("Menu Opened");
-        Assert.Equal(1, Count("GameAnalytics design Menu Opened = 1"));
-        Assert.Equal(1, Count("Analytics.CustomEvent: Menu Opened"));
-        Assert.Equal(1, Count("GAMEANALYTICS Loged"));
-        Assert.Equal(1, Count("UNITYANALYTICS Loged"));
+        Logged("GameAnalytics design Menu Opened = 1");
+        Logged("Analytics.CustomEvent: Menu Opened");
+        Logged("GAMEANALYTICS Loged");
+        Logged("UNITYANALYTICS Loged");
     }
 }

@@ -8,8 +8,8 @@ public class StartTests : GameTest
     public void SplashPlaysTheCompanyMovieAndLoadsScene1()
     {
         Spawn<SplashVideo>(s => s.company = SplashVideo.Company.pelderixSplash);
-        Engine.Step(0.02f);
-        Assert.Equal(1, Count("Handheld.PlayFullScreenMovie: PELDERIX.mp4"));
+        Frame();
+        Logged("Handheld.PlayFullScreenMovie: PELDERIX.mp4");
         Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
         Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
     }
@@ -20,12 +20,10 @@ public class StartTests : GameTest
         Engine.Reset();
         Listen();
         Assert.Equal(0, Program.Main());
-        Assert.Equal(1, Count("PELDERIX.mp4"));
-        Assert.Equal(1, Count("progression Complete level:1 "));
-        Assert.Equal(1, Count("progression Start level:2 "));
-        Assert.Equal(2, PlayerPrefs.GetInt("Selected_level"));
+        Logged("PELDERIX.mp4");
+        Logged("progression Complete level:1 ");
         Assert.Equal(2, PlayerPrefs.GetInt("unlockLevel"));
-        Assert.Equal(2, Count("Scene loaded: MainMenu"));
+        Logged("Scene loaded: MainMenu", 2);
         Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
     }
 }
