@@ -14,12 +14,12 @@ public class LevelObjectTests : GameTest
     public void ActionTriggerAdvancesTheObjective()
     {
         LevelsManager lm = OpenLevel(1);
-        GameObject next = Make("Next", false), hint = Make("Hint"), first = Make("Footprint1"), second = Make("Footprint2", false);
-        TriggerHandler trigger = Spawn<TriggerHandler>(t => { t.gameObject.AddComponent<BoxCollider>(); t.nextObj = next; t.hintButton = hint; t.hideHintButton = true; t.footprint1 = first; t.footprint2 = second; t.person = "Ann"; t.isDialogue = true; t.TextToShow = "Go to class"; t.disablSelf = true; });
+        GameObject next = Make("Next", false), hint = Make("Hint"), optional = Make("Optional"), first = Make("Footprint1"), second = Make("Footprint2", false);
+        TriggerHandler trigger = Spawn<TriggerHandler>(t => { t.gameObject.AddComponent<BoxCollider>(); t.nextObj = next; t.optOnTriggerGO = optional; t.hintButton = hint; t.hideHintButton = true; t.footprint1 = first; t.footprint2 = second; t.person = "Ann"; t.isDialogue = true; t.TextToShow = "Go to class"; t.disablSelf = true; });
         TriggerHandler plain = Spawn<TriggerHandler>(t => { t.gameObject.AddComponent<BoxCollider>(); t.footprint1 = first; t.footprint2 = second; });
         Frame();
         Send(trigger, "OnTriggerEnter", "Player");
-        Assert.True(!first.activeSelf && second.activeSelf && next.activeSelf && !hint.activeSelf && lm.NPCDialogBox.activeSelf);
+        Assert.True(!first.activeSelf && second.activeSelf && next.activeSelf && !optional.activeSelf && !hint.activeSelf && lm.NPCDialogBox.activeSelf);
         Assert.True(!trigger.GetComponent<BoxCollider>().enabled && !lm.dialogueBox.activeSelf);
         Assert.Equal("Ann", NpcText(lm, 0));
         Send(plain, "OnTriggerEnter", "Player");

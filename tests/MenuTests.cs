@@ -20,6 +20,7 @@ public class MenuTests : GameTest
         Assert.Equal(m.privacyLinks[0], m.currentPrivacyLink);
         Assert.Same(m.privacyImages[0], m.privacyButton.GetComponent<Image>().sprite);
         Assert.False(m.aboutUsDialoug_InteractiveButtons[1].activeSelf);
+        Logged("ConsoliAds.initialize(True)");
         Logged("ConsoliAds.ShowBanner(0)");
         Logged("ConsoliAds.ShowInterstitial(1)");
         Assert.Equal(0, PlayerPrefs.GetInt("GP_MM"));
@@ -41,6 +42,7 @@ public class MenuTests : GameTest
         PlayerPrefs.SetInt("unlockLevel", 2);
         Menus_Script_Handler m = OpenMenu();
         m.playButton();
+        Logged("ConsoliAds.HideBanner()");
         Assert.True(!m.main_menu_screen.activeSelf && !(Locked(m, 2)) && Locked(m, 3) && m.rewardedAdsButton.activeSelf);
         PressEscape();
         Assert.True(m.main_menu_screen.activeSelf && !m.level_selection.activeSelf);
