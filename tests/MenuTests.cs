@@ -43,7 +43,7 @@ public class MenuTests : GameTest
         Menus_Script_Handler m = OpenMenu();
         m.playButton();
         Logged("ConsoliAds.HideBanner()");
-        Assert.True(!m.main_menu_screen.activeSelf && !(Locked(m, 2)) && Locked(m, 3) && m.rewardedAdsButton.activeSelf);
+        Assert.True(!m.main_menu_screen.activeSelf && !Locked(m, 2) && Locked(m, 3) && m.rewardedAdsButton.activeSelf);
         PressEscape();
         Assert.True(m.main_menu_screen.activeSelf && !m.level_selection.activeSelf);
         Logged("ConsoliAds.ShowInterstitial(1)");
@@ -91,10 +91,10 @@ public class MenuTests : GameTest
         m.showRewardedAd();
         Logged("ConsoliAds.ShowRewardedVideo(4)");
         Logged("design User Unlocked Level No: 2 from Rewarded Ad");
-        Assert.True(!(Locked(m, 2)) && Locked(m, 3) && m.rewardedAdsButton.activeSelf);
+        Assert.True(!Locked(m, 2) && Locked(m, 3) && m.rewardedAdsButton.activeSelf);
         m.showRewardedAd();
         Assert.Equal(3, PlayerPrefs.GetInt("unlockLevel"));
-        Assert.True(!(Locked(m, 3)) && !m.rewardedAdsButton.activeSelf && !m.unlockAllButton.activeSelf);
+        Assert.True(!Locked(m, 3) && !m.rewardedAdsButton.activeSelf && !m.unlockAllButton.activeSelf);
     }
 
     [Fact]
@@ -118,7 +118,7 @@ public class MenuTests : GameTest
         m.RestoreButtonClick();
         Logged("design Unlock All(Levels) In Apps Purchased Successfully");
         Assert.Equal(3, PlayerPrefs.GetInt("unlockLevel"));
-        Assert.True(!(Locked(m, 3)) && !m.unlockAllButton.activeSelf);
+        Assert.True(!Locked(m, 3) && !m.unlockAllButton.activeSelf);
     }
 
     [Fact]
