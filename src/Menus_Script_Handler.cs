@@ -379,9 +379,9 @@ public class Menus_Script_Handler : MonoBehaviour, IGSSInAppPurchases
     public void levelCheck()
     {
         playerPrefUnlockValue = PlayerPrefs.GetInt("unlockLevel", 1);
-        // Hides the lock overlay of the first unlockLevel levels, so unlockLevel must not exceed
-        // level.Length.
-        for (int i = 0; i < playerPrefUnlockValue; i++)
+        // Hides the lock overlay of the first unlockLevel levels; an unlockLevel past level.Length
+        // hides every lock.
+        for (int i = 0; i < playerPrefUnlockValue && i < level.Length; i++)
         {
             level[i].transform.GetChild(0).gameObject.SetActive(false);
         }

@@ -125,10 +125,14 @@ public class LevelFlowTests : GameTest
         Engine.Run(0.1f);
         LevelsManager reloaded = GameObject.Find("Levels").GetComponent<LevelsManager>();
         Assert.Equal(3, reloaded.currentLevel);
+        reloaded.level_complete_dailoug();
         reloaded.OnNextLevel();
         Engine.Run(0.1f);
         Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
-        Assert.True(GameObject.Find("MenuCanvas").GetComponent<Menus_Script_Handler>().level_selection.activeSelf);
+        Menus_Script_Handler menu = GameObject.Find("MenuCanvas").GetComponent<Menus_Script_Handler>();
+        Assert.True(menu.level_selection.activeSelf && !menu.levelParent.transform.GetChild(2).GetChild(0).gameObject.activeSelf);
+        Assert.Equal("", PlayerPrefs.GetString("Coming_From_GP"));
+        Assert.DoesNotContain(log, line => line.StartsWith("EXCEPTION"));
         Assert.Equal(3, PlayerPrefs.GetInt("Selected_level"));
         PlayerPrefs.SetInt("Selected_level", 3);
         LevelsManager fourLevels = Program.BuildGameplay(4);
