@@ -59,6 +59,11 @@ public abstract class GameTest
         return GameObject.Find("Levels").GetComponent<LevelsManager>();
     }
 
+    protected static bool Locked(Menus_Script_Handler m, int level)
+    {
+        return m.levelParent.transform.GetChild(level - 1).GetChild(0).gameObject.activeSelf;
+    }
+
     protected static AudioSource SoundChild(int index)
     {
         return SoundManager_Script._instance.transform.GetChild(index).GetComponent<AudioSource>();

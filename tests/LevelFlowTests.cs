@@ -130,9 +130,9 @@ public class LevelFlowTests : GameTest
         Engine.Run(0.1f);
         Assert.Equal("MainMenu", SceneManager.GetActiveScene().name);
         Menus_Script_Handler menu = GameObject.Find("MenuCanvas").GetComponent<Menus_Script_Handler>();
-        Assert.True(menu.level_selection.activeSelf && !menu.levelParent.transform.GetChild(2).GetChild(0).gameObject.activeSelf);
+        Assert.True(menu.level_selection.activeSelf && !Locked(menu, 3));
         Assert.Equal("", PlayerPrefs.GetString("Coming_From_GP"));
-        Assert.DoesNotContain(log, line => line.StartsWith("EXCEPTION"));
+        Logged("EXCEPTION", 0);
         Assert.Equal(3, PlayerPrefs.GetInt("Selected_level"));
         PlayerPrefs.SetInt("Selected_level", 3);
         LevelsManager fourLevels = Program.BuildGameplay(4);

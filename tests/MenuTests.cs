@@ -5,11 +5,6 @@ using Xunit;
 
 public class MenuTests : GameTest
 {
-    static bool Locked(Menus_Script_Handler m, int level)
-    {
-        return m.levelParent.transform.GetChild(level - 1).GetChild(0).gameObject.activeSelf;
-    }
-
     [Fact]
     public void MenuOpensWithStoreFlagAdsMusicAndSavedVolumes()
     {
