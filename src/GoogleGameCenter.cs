@@ -186,7 +186,7 @@ public class GoogleGameCenter : MonoBehaviour {
             if (user != null) {
                 GoogleGameCenter.topScoreInfo.name = user.userName;
             }
-            GoogleGameCenter.topScoreInfo.score = System.Convert.ToInt64(s.formattedValue);
+            GoogleGameCenter.topScoreInfo.score = s.value;
 
             Debug.Log("Top User Fetched with UserName:::" + GoogleGameCenter.topScoreInfo.name + " Having Score:: " + GoogleGameCenter.topScoreInfo.score);
 		});

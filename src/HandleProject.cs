@@ -152,6 +152,7 @@ public class LevelsManager : MonoBehaviour
     public AudioSource LetterTypingSound;
     public GameObject hintDialoug;
     public Text hintText;
+    Coroutine pauseCoroutine;
     private void Awake()
     {
 
@@ -240,8 +241,9 @@ public class LevelsManager : MonoBehaviour
             SoundManager_Script._instance.gp_Sound_Stop();
         }
 
-        // The pause menu opens at once, but time is slowed only after 0.5 s of scaled time.
-        StartCoroutine(delayedTimeScaler_Pause());
+        // The pause menu opens at once, but time is slowed only after 0.5 s of scaled time, unless
+        // resume comes first.
+        pauseCoroutine = StartCoroutine(delayedTimeScaler_Pause());
 
         pause_dailoug.SetActive(true);
     }
@@ -268,6 +270,7 @@ public class LevelsManager : MonoBehaviour
             SoundManager_Script._instance.gp_Sound_Resume();
         }
 
+        StopCoroutine(pauseCoroutine);
         Time.timeScale = 1;
         pause_dailoug.SetActive(false);
     }
@@ -396,8 +399,6 @@ public class LevelsManager : MonoBehaviour
         {
             SoundManager_Script._instance.gameObject.GetComponent<AudioListener>().enabled = false;
         }
-
-        StartCoroutine(delayedTimeScaler_CompleteFail());
 
         StartCoroutine(delayedTimeScaler_CompleteFail());
     }

@@ -23,9 +23,10 @@ public class disableCheckpoint : MonoBehaviour
             Count_Text.text = level.GetComponent<LevelsManager>().Checkpoints_count.ToString();
             if (level.GetComponent<LevelsManager>().Checkpoints_count == 14)
             {
-                // Only the renderer is hidden here, because deactivating the object would stop the
-                // joyJumping coroutine before endlevel is shown.
+                // Only the renderer and collider are turned off here, because deactivating the
+                // object would stop the joyJumping coroutine before endlevel is shown.
                 GetComponent<MeshRenderer>().enabled = false;
+                GetComponent<Collider>().enabled = false;
                 playerAnimator.Play("VictoryJumpFemale");
                 StartCoroutine(joyJumping());
             }

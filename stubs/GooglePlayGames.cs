@@ -1,6 +1,7 @@
 // Stand-in for the Play Games plug-in (sign-in, achievements, leaderboards): no Google service is
 // reached. The local user signs in unless a test turns signInEnabled off; achievements and scores
-// are kept in memory, and leaderboards are read back from the scores reported here.
+// are kept in memory, and leaderboards are read back from the scores reported here. A score's
+// formattedValue is shown as a leaderboard shows it, with digit grouping.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -42,7 +43,7 @@ namespace GooglePlayGames
 
         public string formattedValue
         {
-            get { return value.ToString(); }
+            get { return value.ToString("N0", System.Globalization.CultureInfo.InvariantCulture); }
         }
     }
 

@@ -93,9 +93,9 @@ public abstract class GameTest
         return go.AddComponent<Collider>();
     }
 
-    // A trigger message from a collider with that tag, as the physics sends it.
+    // A trigger message from a collider with that tag, as the physics sends it: none to a disabled collider.
     protected static void Send(Component target, string message, string tag)
     {
-        target.gameObject.SendMessage(message, Tagged(tag));
+        if (target.GetComponent<Collider>()?.enabled != false) target.gameObject.SendMessage(message, Tagged(tag));
     }
 }

@@ -41,6 +41,10 @@ public class LevelFlowTests : GameTest
         lm.resume_game_play();
         Assert.Equal(1f, Time.timeScale);
         Assert.True(SoundChild(0).isPlaying && !lm.pause_dailoug.activeSelf);
+        PressEscape();
+        lm.resume_game_play();
+        Engine.Run(1f);
+        Assert.Equal(1f, Time.timeScale);
     }
 
     [Fact]
@@ -104,7 +108,7 @@ public class LevelFlowTests : GameTest
         Assert.Equal("LevelComplete", SoundChild(3).clip.name);
         Assert.False(SoundManager_Script._instance.GetComponent<AudioListener>().enabled);
         Engine.Run(1f);
-        Logged("ConsoliAds.ShowInterstitial(" + CSAdType.INTERSTITIAL + ")", 2);
+        Logged("ConsoliAds.ShowInterstitial(" + CSAdType.INTERSTITIAL + ")");
         PlayerPrefs.SetInt("unlockLevel", 2);
         lm.level_complete_dailoug();
         Assert.Equal(3, PlayerPrefs.GetInt("unlockLevel"));

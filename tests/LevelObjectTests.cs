@@ -147,7 +147,7 @@ public class LevelObjectTests : GameTest
         disableCheckpoint[] checkpoints = new disableCheckpoint[3];
         for (int i = 0; i < 3; i++)
         {
-            checkpoints[i] = Spawn<disableCheckpoint>(c => { c.gameObject.AddComponent<MeshRenderer>(); c.Count_Text = count; c.endlevel = end; c.level = level; c.playerAnimator = playerAnimator; });
+            checkpoints[i] = Spawn<disableCheckpoint>(c => { c.gameObject.AddComponent<MeshRenderer>(); c.gameObject.AddComponent<Collider>(); c.Count_Text = count; c.endlevel = end; c.level = level; c.playerAnimator = playerAnimator; });
         }
         Send(checkpoints[0], "OnTriggerEnter", "NPCTrigger");
         Send(checkpoints[0], "OnTriggerEnter", "Player");
@@ -156,6 +156,7 @@ public class LevelObjectTests : GameTest
         Assert.Equal("2", count.text);
         Assert.False(checkpoints[0].gameObject.activeSelf);
         lm.Checkpoints_count = 13;
+        Send(checkpoints[2], "OnTriggerEnter", "Player");
         Send(checkpoints[2], "OnTriggerEnter", "Player");
         Assert.Equal("14", count.text);
         Assert.False(checkpoints[2].GetComponent<MeshRenderer>().enabled);

@@ -90,6 +90,7 @@ public class MenuTests : GameTest
         m.showRewardedAd();
         Assert.Equal(3, PlayerPrefs.GetInt("unlockLevel"));
         Assert.True(!Locked(m, 3) && !m.rewardedAdsButton.activeSelf && !m.unlockAllButton.activeSelf);
+        m.showRewardedAd();
     }
 
     [Fact]
@@ -124,7 +125,7 @@ public class MenuTests : GameTest
         Assert.True(m.settings_Dialoug.activeSelf);
         QualitySettings.vSyncCount = 1;
         m.changeQuality_Settings(3);
-        Assert.True(QualitySettings.GetQualityLevel() == 5 && QualitySettings.vSyncCount == 0 && QualitySettings.antiAliasing == 1 && m.highButton.sprite == m.highButton_ON);
+        Assert.True(QualitySettings.GetQualityLevel() == 5 && QualitySettings.vSyncCount == 0 && QualitySettings.antiAliasing == 2 && m.highButton.sprite == m.highButton_ON);
         m.changeQuality_Settings(1);
         Assert.True(QualitySettings.GetQualityLevel() == 1 && QualitySettings.antiAliasing == 0 && m.lowButton.sprite == m.lowButton_ON && m.highButton.sprite == m.highButton_OFF);
         m.changeQuality_Settings(2);

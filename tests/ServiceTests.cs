@@ -26,10 +26,10 @@ public class ServiceTests : GameTest
         GoogleGameCenter.SubmitScore("board", 40);
         user.userName = "Ann";
         user.id = "ann";
-        GoogleGameCenter.SubmitScore("board", 70);
+        GoogleGameCenter.SubmitScore("board", 7000);
         GoogleGameCenter.SubmitScore("other", 90);
         GoogleGameCenter.getTopScore("board");
-        Assert.Equal(70, GoogleGameCenter.topScoreInfo.score);
+        Assert.Equal(7000, GoogleGameCenter.topScoreInfo.score);
         Assert.Equal("Ann", GoogleGameCenter.topScoreInfo.name);
         GoogleGameCenter.signOut();
         Assert.False(GoogleGameCenter.isSignedIn());
