@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Collections.Generic;
 using System;
 
 /// <summary>
@@ -10,7 +9,7 @@ public class ConsoliPELDERIXUtills
 {
 	private static string fullClassName = "com.pelderix.consoligssutils.Utills";
 	private static string mainActivityClassName = "com.unity3d.player.UnityPlayerNativeActivity";
-    private static int paneliewPosition = 0;
+    private static int panelViewPosition = 0;
 
 	public static void showExitAd()
 	{
@@ -130,7 +129,7 @@ public class ConsoliPELDERIXUtills
 			Debug.Log ("GAMEANALYTICS Loged"); 
 
 			try {
-				UnityEngine.Analytics.Analytics.CustomEvent (screenName, (IDictionary<string, object>)null);
+				UnityEngine.Analytics.Analytics.CustomEvent (screenName, null);
 			}catch(Exception){}
 
 			Debug.Log ("UNITYANALYTICS Loged"); 
@@ -145,7 +144,7 @@ public class ConsoliPELDERIXUtills
     {
         try
         {
-            paneliewPosition = WhatPosition;
+            panelViewPosition = WhatPosition;
         }
         catch (Exception)
         {
