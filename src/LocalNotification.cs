@@ -14,8 +14,8 @@ public class LocalNotification : MonoBehaviour
     public int HoursDelay;
     private void Start()
     {
-        // A value of -1 is SleepTimeout.NeverSleep, so the screen stays on while this runs.
-        Screen.sleepTimeout = (-1);
+        // The screen stays on while this runs.
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         Debug.Log("Consoli SDK Version 2.0.3 R1");
         // Nothing is scheduled unless notifications are enabled and the text is non-empty.
         if (this.EnableLocalNotification && this.NotificationText.Length > 0)

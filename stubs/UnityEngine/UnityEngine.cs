@@ -415,6 +415,11 @@ namespace UnityEngine
         public static int sleepTimeout = -2;
     }
 
+    public static class SleepTimeout
+    {
+        public const int NeverSleep = -1;
+    }
+
     public class WWW
     {
         /// <summary>Form encoding: spaces become '+', other reserved characters %XX.</summary>
