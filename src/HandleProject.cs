@@ -756,8 +756,7 @@ public class SplashVideo : MonoBehaviour
 
     void Start()
     {
-        SplashVideo company = GetComponent<SplashVideo>();
-        switch (company.company)
+        switch (company)
         {
             case Company.solraTor:
                 Debug.Log("solraTor");
